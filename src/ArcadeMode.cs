@@ -58,7 +58,7 @@ public class ArcadeMode : Base2DGame
 	protected float[,] m_iTileRotation = new float[11,11];
 	
 	protected PhantomTileMap[] m_pSpeedTileTilemap = new PhantomTileMap[3];
-	protected AnimatingTileMap[] m_pSpeedTileAnimTilemap = new AnimatingTileMap[3];
+	protected AnimatingSymbol[] m_pSpeedTileAnimTilemap = new AnimatingSymbol[3];
 	
 	protected PhantomSprite[,] m_pGameTiles = new PhantomSprite[11,11];
 	
@@ -117,7 +117,7 @@ public class ArcadeMode : Base2DGame
 		{
 			// Frames 0..5 at 8 fps; one animator is shared by every speed tile of that kind, so
 			// they all play in step.
-			m_pSpeedTileAnimTilemap[i] = new AnimatingTileMap(m_pSpeedTileTilemap[i], 0, 5, 8f);
+			m_pSpeedTileAnimTilemap[i] = new AnimatingSymbol(m_pSpeedTileTilemap[i], 0, 5, 0, 8f);
 			m_pSpeedTileAnimTilemap[i].StartAnimating();
 		}
 		
