@@ -179,13 +179,12 @@ public class ArcadeMode : Base2DGame
 					{
 						m_iTileRotation[i,j] += 90f;
 						
-						// After 270 the target reaches 360; the sprite is snapped to 0 and the
-						// target becomes 90.5, so the angle stays below 360 and the half degree
-						// tells this quarter apart from a plain 90.
+						// After 270 the target reaches 360; the sprite is snapped to -90, the same
+						// look as 270, and turns to 0, so the angle stays below 360 and square.
 						if(m_iTileRotation[i,j] == 360f)
 						{
-							m_pGameTiles[i,j].SetRotation(0f);
-							m_iTileRotation[i,j] = 90.5f;
+							m_pGameTiles[i,j].SetRotation(-90f);
+							m_iTileRotation[i,j] = 0f;
 						}
 						
 						m_pGameTiles[i,j].QueueRotation(PhantomUtil.PhantomGetTimeMS(), 150f, m_pGameTiles[i,j].GetRotation(), m_iTileRotation[i,j]);

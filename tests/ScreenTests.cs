@@ -134,12 +134,12 @@ public class ScreenTests
 		player.Wait(200);
 		Assert.Equal(rotation, After(Starting(Draw(player), "GfxTile")[0], "rot"));
 		
-		// Four turns from any quarter reach 360 once: that one starts from 0 and ends on 90.5.
+		// Eight turns from any quarter reach 360 twice: each starts from -90 and ends on 0.
 		player.Move(0.15f * 1024f, 0.0472222222f * 600f);
-		for(int turn = 0; turn < 4; ++turn)
+		for(int turn = 0; turn < 8; ++turn)
 		{
-			float from = (rotation + 90f == 360f) ? 0f : rotation;
-			float to = (rotation + 90f == 360f) ? 90.5f : rotation + 90f;
+			float from = (rotation + 90f == 360f) ? -90f : rotation;
+			float to = (rotation + 90f == 360f) ? 0f : rotation + 90f;
 			
 			player.Click();
 			player.Wait(20);
