@@ -240,19 +240,8 @@ public class ArcadeMode : Base2DGame
 	{
 		int choice = -1;
 		
-		int[] tempChance = new int[TILE_TYPE_COUNT] {
-			m_iTypeChance[TILE_TYPE_CROSS],
-			m_iTypeChance[TILE_TYPE_CROSS_SPEED],
-			m_iTypeChance[TILE_TYPE_STRAIGHT],
-			m_iTypeChance[TILE_TYPE_STRAIGHT_SPEED],
-			m_iTypeChance[TILE_TYPE_TURN],
-			m_iTypeChance[TILE_TYPE_TURN_SPEED]
-		};
-		
 		while(choice < 0)
 		{
-			int tempType = -1;
-			int sum = 0;
 			PhantomArrayList<int> choiceList = new PhantomArrayList<int>();
 			
 			choiceList.Clear();
@@ -262,7 +251,7 @@ public class ArcadeMode : Base2DGame
 				// Once a type's count passes its weight divided by 1.21, a quarter of the weight
 				// is cut; integer division means a weight of 3 or less no longer drops. Example:
 				// weight 40 and count 34 gives 40 - 10 = 30.
-				if(m_iTypeCount[i] > (float)m_iTypeChance[i] / 1.21f)
+				if(m_iTypeCount[i] > m_iTypeChance[i] / 1.21f)
 				{
 					// This change stays in the fields and applies to every later tile, not just to
 					// this pick.
