@@ -55,7 +55,7 @@ public class ArcadeMode : Base2DGame
 	/// Target angle in degrees; kept separately so a click adds to the target rather than to a
 	/// rotation still in progress.
 	/// </summary>
-	protected float[,] m_iTileRotation = new float[11,11];
+	protected float[,] m_fTileRotation = new float[11,11];
 	
 	protected PhantomTileMap[] m_pSpeedTileTilemap = new PhantomTileMap[3];
 	protected AnimatingSymbol[] m_pSpeedTileAnimTilemap = new AnimatingSymbol[3];
@@ -177,17 +177,17 @@ public class ArcadeMode : Base2DGame
 					// up.
 					if(Input.GetMouseButtonUp(0) && m_pGameTiles[i,j].ActionsQueueEmpty())
 					{
-						m_iTileRotation[i,j] += 90f;
+						m_fTileRotation[i,j] += 90f;
 						
 						// After 270 the target reaches 360; the sprite is snapped to -90, the same
 						// look as 270, and turns to 0, so the angle stays below 360 and square.
-						if(m_iTileRotation[i,j] == 360f)
+						if(m_fTileRotation[i,j] == 360f)
 						{
 							m_pGameTiles[i,j].SetRotation(-90f);
-							m_iTileRotation[i,j] = 0f;
+							m_fTileRotation[i,j] = 0f;
 						}
 						
-						m_pGameTiles[i,j].QueueRotation(PhantomUtil.PhantomGetTimeMS(), 150f, m_pGameTiles[i,j].GetRotation(), m_iTileRotation[i,j]);
+						m_pGameTiles[i,j].QueueRotation(PhantomUtil.PhantomGetTimeMS(), 150f, m_pGameTiles[i,j].GetRotation(), m_fTileRotation[i,j]);
 					}
 				}
 			}
@@ -217,8 +217,8 @@ public class ArcadeMode : Base2DGame
 		
 		m_iTileType[xPos, yPos] = choice;
 		// Range's upper bound is exclusive, giving 0, 90, 180 or 270 degrees.
-		m_iTileRotation[xPos, yPos] = 90f * UnityEngine.Random.Range(0,4);
-		spr.SetRotation(m_iTileRotation[xPos, yPos]);
+		m_fTileRotation[xPos, yPos] = 90f * UnityEngine.Random.Range(0,4);
+		spr.SetRotation(m_fTileRotation[xPos, yPos]);
 		
 		spr.Update();
 		
