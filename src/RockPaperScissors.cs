@@ -178,7 +178,7 @@ public class RockPaperScissors : Base2DGame
 		{
 			for(int i = 0; i < 3; ++i)
 			{
-				if(rMoveButton[i].Contains(PhantomUtil.GetCurrentMouseCoord()) && Input.GetMouseButtonUp(0))
+				if(rMoveButton[i].Contains(mousePos) && Input.GetMouseButtonUp(0))
 				{
 					// Button index 0..2 becomes move 1..3, skipping the fist slot.
 					iPlayerMove = i + 1;
