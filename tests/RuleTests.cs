@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules underneath the jobs: the tile weights and a sprite's timed actions.
+/// The rules underneath the screens: the tile weights and a sprite's timed actions.
 /// </summary>
 public class RuleTests
 {

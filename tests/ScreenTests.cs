@@ -9,7 +9,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job: each screen driven as the start in example/ drives it, checked by what it draws.
+/// Each screen driven as the start in example/ drives it, checked by what it draws.
 /// </summary>
 public class ScreenTests
 {
